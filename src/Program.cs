@@ -20,12 +20,11 @@ namespace FenteDex.CleanDatabase
         private static SqlConnection _sqlCnn;
 
         /// <summary>
-        /// Values are inserted as typed, so a ';' inside any of them changes the parsed connection
-        /// string.
+        /// The typed values are set through SqlConnectionStringBuilder, so they reach the server as typed.
         /// </summary>
         public static String StringCnn
         {
-            get { return $"data source={_servername};user id={_username};password={_userpwd};initial catalog={_databasename};persist security info=True;MultipleActiveResultSets=True;App=FenteDex.CleanDB;Min Pool Size=5;Max Pool Size=250;Connect Timeout = 100000"; }
+            get { return new SqlConnectionStringBuilder("persist security info=True;MultipleActiveResultSets=True;App=FenteDex.CleanDB;Min Pool Size=5;Max Pool Size=250;Connect Timeout = 100000") { DataSource = _servername, UserID = _username, Password = _userpwd, InitialCatalog = _databasename }.ConnectionString; }
         }
 
         static void Main(string[] args)
@@ -224,8 +223,6 @@ namespace FenteDex.CleanDatabase
                         // that cannot be emptied keeps the loop running.
                         records = cmd.ExecuteNonQuery();
 
-                        // Formatted as mm:ss, so a table taking an hour or more shows wrapped
-                        // minutes, e.g. 61 minutes prints as 01:xx.
                         var diffStartTime = DateTime.Now.Subtract(startTime);
 
                         if (records == 0)
@@ -240,7 +237,7 @@ namespace FenteDex.CleanDatabase
                         else
                         {
                             recordsTotal += records;
-                            WriteInConsole($"    Excluído {recordsTotal} registros da tabela {tableName} - Tabela {table} de {totalTables} - Tempo decorrido: {diffStartTime.ToString(@"mm\:ss")}");
+                            WriteInConsole($"    Excluído {recordsTotal} registros da tabela {tableName} - Tabela {table} de {totalTables} - Tempo decorrido: {(int)diffStartTime.TotalMinutes:00}:{diffStartTime:ss}");
                         }
                     }
 

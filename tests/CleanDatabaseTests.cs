@@ -40,7 +40,7 @@ namespace FenteDex.CleanDatabase.Tests
                 server.StandardOutput.ReadLine();
 
                 var program = Start("CleanDatabase.dll", "");
-                program.StandardInput.Write($"127.0.0.1,{port}\nsa\nsenha\n\n");
+                program.StandardInput.Write($"127.0.0.1,{port}\nsa\nse;n=ha\n\n");
                 program.StandardInput.Close();
                 var output = await program.StandardOutput.ReadToEndAsync();
                 await program.WaitForExitAsync();
