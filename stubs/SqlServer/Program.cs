@@ -43,6 +43,7 @@ namespace SqlServerStandIn
             {
                 using (client)
                 {
+                    client.NoDelay = true;
                     var stream = client.GetStream();
                     while (true)
                     {
