@@ -57,7 +57,7 @@ namespace SqlServerStandIn
                             else if (type == 0x10)
                                 database = Login(reply, message);
                             else if (type == 0x01)
-                                Execute(reply, database, Encoding.Unicode.GetString(message, BitConverter.ToInt32(message, 0), message.Length - BitConverter.ToInt32(message, 0)), null, 0xFD);
+                                Execute(reply, database, Encoding.Unicode.GetString(message.AsSpan(BitConverter.ToInt32(message, 0))), null, 0xFD);
                             else if (type == 0x03)
                                 Rpc(reply, database, message);
                             else
