@@ -9,13 +9,16 @@ namespace FenteDex.CleanDatabase
 {
     /// <summary>
     /// Interactive cleanup: reads connection data, creates the delete procedure, disables delete
-    /// triggers, empties the three table groups in order, then drops the procedure.
+    /// triggers, empties the three table groups in order, then drops the procedure and enables
+    /// the delete triggers again.
     /// </summary>
     public class Program
     {
         private static string _servername, _username, _userpwd, _databasename;
 
-        private static bool taskFinished;
+        private static volatile bool taskFinished;
+
+        private static volatile int taskNumber;
 
         private static SqlConnection _sqlCnn;
 
@@ -54,13 +57,21 @@ namespace FenteDex.CleanDatabase
             //Cria objetos auxiliares
             CreateAuxObjects();
 
-            //Inicia a limpeza dos grupos
-            CleanGroups("Grupo 1", Settings.Default.Group_1);
-            CleanGroups("Grupo 2", Settings.Default.Group_2);
-            CleanGroups("Grupo 3", Settings.Default.Group_3);
+            try
+            {
+                //Inicia a limpeza dos grupos
+                CleanGroups("Grupo 1", Settings.Default.Group_1);
+                CleanGroups("Grupo 2", Settings.Default.Group_2);
+                CleanGroups("Grupo 3", Settings.Default.Group_3);
+            }
+            finally
+            {
+                //Exclui os objetos auxiliares
+                DropAuxObjects();
 
-            //Exclui os objetos auxiliares
-            DropAuxObjects();
+                //Reabilita os triggers de exclusão
+                EnableTriggers();
+            }
 
             Console.WriteLine("Limpeza de banco de dados concluída com sucesso");
             Console.Write("Pressione qualquer tecla para finalizar.");
@@ -69,14 +80,16 @@ namespace FenteDex.CleanDatabase
 
         /// <summary>
         /// Prints a dot every second on a background task until the caller sets taskFinished to
-        /// true; every call must be followed by that assignment or the dots never stop.
+        /// true or the next call starts its own dots; the last call must be followed by that
+        /// assignment or the dots never stop.
         /// </summary>
         private static void WaitTask()
         {
             taskFinished = false;
+            var number = ++taskNumber;
             var task = System.Threading.Tasks.Task.Run(() =>
             {
-                while (taskFinished != true)
+                while (taskFinished != true && number == taskNumber)
                 {
                     Console.Write(".");
                     System.Threading.Thread.Sleep(1000);
@@ -142,6 +155,18 @@ namespace FenteDex.CleanDatabase
             Console.WriteLine("OK!");
 
             #endregion
+        }
+
+        private static void EnableTriggers()
+        {
+            var cmd = _sqlCnn.CreateCommand();
+
+            Console.Write("     - Habilitando triggers (gatilhos) de exclusão....");
+
+            cmd.CommandText = Settings.Default.ENABLE_TRIGGERS;
+            cmd.ExecuteNonQuery();
+
+            Console.WriteLine("OK!");
         }
 
         /// <summary>

@@ -47,12 +47,13 @@ namespace FenteDex.CleanDatabase.Tests
 
                 Assert.Equal(0, program.ExitCode);
                 Assert.Contains("Limpeza de banco de dados concluída com sucesso", output);
+                Assert.Contains("Desabilitando triggers (gatilhos) de exclusão", output);
                 Assert.Contains("Excluído 25000 registros da tabela [T005_DocumentosEmitidosNoECF]", output);
                 Assert.Contains("A tabela [S014_ECF_ControleDeAlteracoes] não possui registros!", output);
 
                 var objects = File.ReadAllLines(database).Select(line => line.Split('\t')).ToList();
                 Assert.All(objects.Where(o => o[0] == "table"), table => Assert.Equal("0", table[2]));
-                Assert.Equal(new[] { "disabled", "disabled", "enabled" }, objects.Where(o => o[0] == "trigger").Select(o => o[3]));
+                Assert.Equal(new[] { "enabled", "enabled", "enabled" }, objects.Where(o => o[0] == "trigger").Select(o => o[3]));
                 Assert.DoesNotContain(objects, o => o[0] == "procedure");
             }
             finally

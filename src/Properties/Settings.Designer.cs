@@ -157,5 +157,36 @@ DEALLOCATE curDisableTriggers ")]
                 return ((string)(this["DISABLE_TRIGGERS"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"DECLARE @sql NVARCHAR(max)
+
+DECLARE curEnableTriggers CURSOR FAST_FORWARD FOR
+	SELECT
+		'ENABLE TRIGGER ' + QUOTENAME(SCHEMA_NAME(t.schema_id)) + '.' + QUOTENAME(tr.name) + ' ON ' + QUOTENAME(SCHEMA_NAME(t.schema_id)) + '.' + QUOTENAME(t.name) + ';' AS Cmd
+	FROM
+		sys.triggers tr
+		INNER JOIN sys.tables t  ON tr.[parent_id] = t.[object_id]
+	WHERE
+		tr.name LIKE '%delete%'
+
+OPEN curEnableTriggers
+FETCH NEXT FROM curEnableTriggers INTO @sql
+
+WHILE @@FETCH_STATUS = 0
+    BEGIN
+        EXEC SP_EXECUTESQL @sql
+
+        FETCH NEXT FROM curEnableTriggers INTO @sql
+    END
+
+CLOSE curEnableTriggers
+DEALLOCATE curEnableTriggers")]
+        public string ENABLE_TRIGGERS {
+            get {
+                return ((string)(this["ENABLE_TRIGGERS"]));
+            }
+        }
     }
 }

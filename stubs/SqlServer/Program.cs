@@ -178,7 +178,7 @@ namespace SqlServerStandIn
 
         /// <summary>
         /// Runs one statement against the database file and writes it back: dropping, creating or
-        /// calling the delete procedure, and disabling the triggers whose names match a LIKE.
+        /// calling the delete procedure, and disabling or enabling the triggers whose names match a LIKE.
         /// </summary>
         private static void Execute(BinaryWriter reply, string database, string sql, Dictionary<string, string> arguments, byte doneToken)
         {
@@ -197,11 +197,11 @@ namespace SqlServerStandIn
                 }
                 else if ((match = Regex.Match(sql, @"DROP PROCEDURE (\w+)")).Success)
                     objects.RemoveAll(o => o == find("procedure", match.Groups[1].Value));
-                else if ((match = Regex.Match(sql, @"DISABLE TRIGGER[\s\S]*LIKE '([^']*)'")).Success)
+                else if ((match = Regex.Match(sql, @"(DIS|EN)ABLE TRIGGER[\s\S]*LIKE '([^']*)'")).Success)
                 {
-                    var like = new Regex("^" + Regex.Escape(match.Groups[1].Value).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    var like = new Regex("^" + Regex.Escape(match.Groups[2].Value).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     foreach (var trigger in objects.Where(o => o[0] == "trigger" && like.IsMatch(o[1])))
-                        trigger[3] = "disabled";
+                        trigger[3] = match.Groups[1].Value == "EN" ? "enabled" : "disabled";
                 }
                 else if (arguments != null && (match = Regex.Match(sql, @"^\s*EXEC (\w+) (@\w+), (@\w+)\s*$")).Success)
                 {
