@@ -38,7 +38,7 @@ namespace FenteDex.CleanDatabase
             Console.WriteLine();
 
             //Obtem os dados do servidor
-            GetServarData();
+            GetServerData();
 
             _sqlCnn = new SqlConnection(StringCnn);
 
@@ -172,7 +172,7 @@ namespace FenteDex.CleanDatabase
         /// <summary>
         /// Any empty answer falls back to the built-in default for that field.
         /// </summary>
-        private static void GetServarData()
+        private static void GetServerData()
         {
             
             Console.Write("Informe o endereço do servidor:");
