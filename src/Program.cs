@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -32,8 +31,6 @@ namespace FenteDex.CleanDatabase
 
         static void Main(string[] args)
         {
-            var appSettings = ConfigurationManager.AppSettings;
-
             Console.WriteLine("Assistente de limpeza de banco de dados...");
             Console.WriteLine();
 
@@ -87,9 +84,9 @@ namespace FenteDex.CleanDatabase
         {
             taskFinished = false;
             var number = ++taskNumber;
-            var task = System.Threading.Tasks.Task.Run(() =>
+            System.Threading.Tasks.Task.Run(() =>
             {
-                while (taskFinished != true && number == taskNumber)
+                while (!taskFinished && number == taskNumber)
                 {
                     Console.Write(".");
                     System.Threading.Thread.Sleep(1000);
